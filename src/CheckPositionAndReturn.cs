@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CheckPositionAndReturn : MonoBehaviour
+{
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,7 @@
+public class Disk : Monster
+{
+	protected override void stopMove()
+	{
+		
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GachaIcon : MonoBehaviour {
+    public UIWorldPos worldPos;
+    public GameObject uiSprite;
+}

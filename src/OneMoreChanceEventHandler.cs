@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class OneMoreChanceEventHandler : MonoBehaviour {
+
+	public void continueGame(){
+		showRewardVideo ();
+	}
+
+	public void showRewardVideo(){
+	}
+
+	public void endGame(){
+		GameManager.instance.endGame ();
+		}
+}
