@@ -6,6 +6,7 @@ public class InAppPackageConsumablePurchaser : MonoBehaviour {
 	public struct InAppItem{
 		public string prefName;
 		public int add;
+		public int indexOfAchievementId;
 	}
 
 	public int index;

@@ -1,0 +1,6 @@
+public enum BossType {
+	PATTERN,
+	SUMMON,
+	SWORD_AURA,
+	TELEPORT
+}

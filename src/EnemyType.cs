@@ -1,0 +1,7 @@
+public enum EnemyType {
+	PATTERN,
+	SPREAD_NORMAL,
+	SPREAD_SPEED,
+	SPREAD_DOUBLE,
+	BOMB
+}

@@ -1,0 +1,3 @@
+public interface IDamagable {
+	void onHitted(long damage);
+}

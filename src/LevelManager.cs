@@ -1,0 +1,3 @@
+public static class LevelManager {
+	public static long scoreIncreaseAmount = 1;
+}

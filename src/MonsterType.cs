@@ -1,0 +1,8 @@
+public enum MonsterType {
+	NORMAL,
+	SPEED,
+	TANK,
+	TRACKING_NORMAL,
+	TRACKING_SPEED,
+	TRACKING_TANK
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SceneAnimationManager : MonoBehaviour {
+
+	public UITweener fadeOut;
+
+	public void fadeOutScene(){
+		fadeOut.gameObject.SetActive (true);
+		fadeOut.ResetToBeginning ();
+		fadeOut.PlayForward ();
+	}
+}
