@@ -50,6 +50,10 @@ public class EnemyGenerator : MonoBehaviour {
             case EnemyType.SPREAD_DOUBLE:
             name = "DoubleEnemyPool";
             break;
+
+            case EnemyType.BOMB:
+            name = "BombEnemyPool";
+            break;
         }
 
         return name;

@@ -110,6 +110,7 @@ public class NormalEnemy : EnemyBase
 			shuriken.Rotate(0, 0, thisTrans.eulerAngles.z + (i * arcAngle));
 			shuriken.position = shuriken.position + shuriken.up;
 			shuriken.GetComponent<Monster>().type = shurikenType;
+			shuriken.GetComponent<Monster>().onSpwanEnd();
 
 			GameObject go2 = poolContainer.getObject(shurikenPoolName);
 			Transform shuriken2 = go2.transform;
@@ -117,6 +118,7 @@ public class NormalEnemy : EnemyBase
 			shuriken2.transform.Rotate(0, 0, thisTrans.eulerAngles.z + (-i * arcAngle));
 			shuriken2.position = shuriken2.position + shuriken2.up;
 			shuriken2.GetComponent<Monster>().type = shurikenType;
+			shuriken2.GetComponent<Monster>().onSpwanEnd();
 		}
 	}
 

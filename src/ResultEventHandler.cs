@@ -47,7 +47,9 @@ public class ResultEventHandler : MonoBehaviour {
 	}
 	
 	public void showInAppPurchase(){
-		
+		PrefManager.instance.setIntValue ("isFromInGameScene", 1);
+		GameManager.instance.onGameSceneChange ();
+		Application.LoadLevel ("SelectMultiItem");
 	}
 	
 	public void showRank(){

@@ -93,6 +93,7 @@ public class SwordAuraEnemy : EnemyBase
 		go.transform.position += dir;
 
 		go.transform.Rotate(0, 0, thisTrans.eulerAngles.z);
+		go.GetComponent<SwordAura>().onReset();
 	}
 
 	protected override void onDead()

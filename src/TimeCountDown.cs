@@ -49,7 +49,7 @@ public class TimeCountDown : MonoBehaviour
 	{
 		currentDate = System.DateTime.Now;
 		difference = currentDate.Subtract(oldDate);
-		if (difference.Hours >= timeSec/3600)
+		if (difference.TotalHours >= timeSec/3600)
 		{
 			reset();
 			if (onMeetZero != null)

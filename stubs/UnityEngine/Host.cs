@@ -28,6 +28,8 @@ namespace UnityEngine
 		public static Action<string> buildScene;
 		/// <summary>The scenes in build order, for Application.LoadLevel(int) and loadedLevel.</summary>
 		public static string[] sceneNames = new string[0];
+		/// <summary>Runs at the end of every frame, for the host to watch the screen.</summary>
+		public static Action afterFrame;
 		public static TextWriter output = Console.Out;
 		public static readonly List<string> printed = new List<string>();
 		public static int frameCount;
@@ -80,6 +82,7 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (pendingScene != null) Load();
 			behaviours.RemoveAll(b => b.isDestroyed);
+			if (afterFrame != null) afterFrame();
 		}
 
 		/// <summary>Runs the game for the given seconds of frames.</summary>
