@@ -77,6 +77,7 @@ public static class Commands
 					Debug.LogException(e.InnerException);
 				}
 				Host.Step();
+				Host.Step();
 				return;
 			}
 		}

@@ -127,6 +127,8 @@ public static partial class Scenes
 		90, 90, 90, 90, 135, 135, 120, 135, 120, 100, 130, 130, 150, 150, 150, 150, 150, 150, 150, 150,
 		150, 150, 160, 150, 160, 160, 200, 200 };
 
+	static float Length(int i) { return (float)Math.Round(1.0 + i * 0.05, 2); }
+
 	static bool IsSkillSword(int i) { return (i >= 12 && i <= 19) || (i >= 22 && i <= 25) || i == 27; }
 
 	static void SwordData(GameObject go)
@@ -136,7 +138,7 @@ public static partial class Scenes
 		for (int i = 0; i < SwordNames.Length; i++)
 		{
 			info.swords[i] = new SwordItemInfo.SwordInfo {
-				name = SwordNames[i], length = 1.0f + i * 0.05f, degree = SwordDegrees[i],
+				name = SwordNames[i], length = Length(i), degree = SwordDegrees[i],
 				des = IsSkillSword(i) ? SwordNames[i] + " skill" : "", price = i >= 22 ? 1000 : 0,
 				health = i == 20 ? 20 : 0, attack = i == 21 ? 20 : 0, skillInterval = IsSkillSword(i) ? 2.0f : 0 };
 		}
@@ -342,7 +344,7 @@ public static partial class Scenes
 		result.length = Label(anim.transform, "Length");
 		result.sword = new GachaResult.SwordInfo[SwordNames.Length];
 		for (int i = 0; i < SwordNames.Length; i++)
-			result.sword[i] = new GachaResult.SwordInfo { spriteName = i + "_inven", name = SwordNames[i], degree = SwordDegrees[i] + "˚", length = (1.0f + i * 0.05f).ToString("N2") + "M" };
+			result.sword[i] = new GachaResult.SwordInfo { spriteName = i + "_inven", name = SwordNames[i], degree = SwordDegrees[i] + "˚", length = Length(i).ToString("N2") + "M" };
 		return popUp;
 	}
 
@@ -369,6 +371,7 @@ public static partial class Scenes
 			manager.sword1[i] = Sprite(button.transform, "Sword1");
 			manager.bg2[i] = Sprite(button.transform, "Background2");
 			manager.sword2[i] = Sprite(button.transform, "Sword2");
+			Label(button.transform, "Caption", "LEGEND BUNDLE");
 		}
 		TimeCountDown countDown = Add<TimeCountDown>(manager.countDownLabel);
 		countDown.display = Add<UILabel>(manager.countDownLabel);

@@ -49,6 +49,11 @@ public class BombEnemy : EnemyBase
 
 	public override void onHitted(long damage)
 	{
+		if (true == isDead)
+		{
+			return;
+		}
+		isDead = true;
 		move.stopMove();
 		currHp -= damage;
 		enemySliders.updateHealth(currHp / (float)hp);

@@ -87,7 +87,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The stage is over. A win opens the next stage; the reward window follows.
+	/// The stage is over. The reward window follows when a gacha box was found; else the result.
 	/// </summary>
 	public void endGame(){
 		if (isEndGame) {
@@ -96,10 +96,22 @@ public class GameManager : MonoBehaviour {
 		isEndGame = true;
 		changeState (GameState.END);
 		touchPanel.onUIOn ();
+		Invoke ("showReward", rewardDelay);
+	}
+
+	private void showReward(){
+		WindowManager.instance.show (StageResult.isItemGet ? WindowManager.GACHA : WindowManager.RESULT);
+	}
+
+	/// <summary>
+	/// Leaving the stage for another scene: time runs again, and after a win the next stage opens.
+	/// </summary>
+	public void onGameSceneChange(){
+		Time.timeScale = 1;
 		if (StageResult.isSuccess) {
+			StageResult.isSuccess = false;
 			openNextStage ();
 		}
-		Invoke ("showReward", rewardDelay);
 	}
 
 	private void openNextStage(){
@@ -108,16 +120,5 @@ public class GameManager : MonoBehaviour {
 		if (PrefManager.instance.getIntValue ("challengeStage") < nextStage) {
 			PrefManager.instance.setIntValue ("challengeStage", nextStage);
 		}
-	}
-
-	private void showReward(){
-		WindowManager.instance.show (WindowManager.GACHA);
-	}
-
-	/// <summary>
-	/// Leaving the stage for another scene: time runs again.
-	/// </summary>
-	public void onGameSceneChange(){
-		Time.timeScale = 1;
 	}
 }

@@ -62,5 +62,6 @@ public class TimeCountDown : MonoBehaviour
 		long temp = System.DateTime.Now.ToBinary();
 		PlayerPrefs.SetString (PREF_PIVOT_TIME, temp.ToString()); 
 		oldDate = System.DateTime.FromBinary (temp);
+		difference = System.TimeSpan.Zero;
 	}
 }
