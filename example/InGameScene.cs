@@ -77,7 +77,8 @@ public static partial class Scenes
 		Windows(result);
 
 		GuideTrajectoryOffer offer = samurai.targetingSystem.guideTrajectory.GetComponent<GuideTrajectoryOffer>();
-		turns.turnListeners = new[] { Call(hits, "onTurnChange"), Call(patterns, "onTurnChanged"), Call(bossPatterns, "onTurnChanged"), Call(offer, "onTurnChange"), Call(score, "increaseSocre") };
+		turns.turnListeners = new[] { Call(hits, "onTurnChange"), Call(patterns, "onTurnChanged"), Call(bossPatterns, "onTurnChanged"), Call(offer, "onTurnChange"), Call(score, "increaseSocre"),
+			Call(manager.visualGuides[0], "show"), Call(manager.visualGuides[1], "show") };
 	}
 
 	/// <summary>The region outside the 26 x 36 map, one box a side.</summary>
@@ -221,6 +222,7 @@ public static partial class Scenes
 		status.sunwukongTrajectory = Trajectory<SunwukongTrajectory>(targeting.guideTrajectory.transform, "SunwukongGuide");
 		status.hanzoTrajectory = Trajectory<HattoriTrajectory>(targeting.guideTrajectory.transform, "HanzoGuide");
 		TimeTicker ticker = Add<TimeTicker>(go);
+		ticker.TickInterval = 0.1f;
 		ticker.startOnAwake = true;
 		ticker.onTick = new[] { Event(status.onTick) };
 		return status;
@@ -336,18 +338,17 @@ public static partial class Scenes
 		return banner;
 	}
 
-	/// <summary>Two guides in a row: aim, then release.</summary>
+	/// <summary>Two guides in a row, each tapped away; the next one shows once a turn ends.</summary>
 	static VisualGuide[] Guides(Transform hud)
 	{
-		VisualGuide drag = Add<VisualGuide>(Make("DragGuide", hud, false));
-		Label(drag.transform, "Message", "Drag back to aim");
-		VisualGuide release = Add<VisualGuide>(Make("ReleaseGuide", hud, false));
-		Label(release.transform, "Message", "Release to slash");
-		drag.prefName = release.prefName = "visualGuide";
-		drag.showOnAwake = release.showOnAwake = true;
-		release.sequence = 1;
-		drag.onDone = Call(release, "show");
-		return new[] { drag, release };
+		VisualGuide aim = Add<VisualGuide>(Make("AimGuide", hud, false));
+		Label(aim.transform, "Message", "Drag back from the samurai, release to slash");
+		VisualGuide shuriken = Add<VisualGuide>(Make("ShurikenGuide", hud, false));
+		Label(shuriken.transform, "Message", "Slash the shurikens before they reach you");
+		aim.prefName = shuriken.prefName = "visualGuide";
+		aim.showOnAwake = shuriken.showOnAwake = true;
+		shuriken.sequence = 1;
+		return new[] { aim, shuriken };
 	}
 
 	// ---- windows ----
@@ -383,9 +384,9 @@ public static partial class Scenes
 		resultHandler.rewardAnim = Label(windows.resultWindow.transform, "Reward", "BONUS!").gameObject;
 		resultHandler.rewardAnim.SetActive(false);
 		resultHandler.adsButton = Button(windows.resultWindow.transform, "AdsButton", "WATCH AD");
-		resultHandler.scoreLabelRolling = Label(windows.resultWindow.transform, "Score");
+		resultHandler.scoreLabelRolling = Label(windows.resultWindow.transform, "ResultScore");
 		resultHandler.bestScoreLabel = Label(windows.resultWindow.transform, "BestScore");
-		resultHandler.currentCoinLabel = Label(windows.resultWindow.transform, "Coins");
+		resultHandler.currentCoinLabel = Label(windows.resultWindow.transform, "ResultCoins");
 
 		windows.creditWindow = Make("CreditWindow", go.transform, false);
 		Add<CreditEventHandler>(windows.creditWindow);
@@ -513,7 +514,9 @@ public static partial class Scenes
 		enemy.isBoss = isBoss;
 		enemy.normalPointer = Art("pointer");
 		enemy.bossPointer = Art("boss_pointer");
-		Add<TimeTicker>(body).onTick = new[] { Event(enemy.onTick) };
+		TimeTicker ticker = Add<TimeTicker>(body);
+		ticker.TickInterval = 0.1f;
+		ticker.onTick = new[] { Event(enemy.onTick) };
 		GameObject bars = Make("Bars", root.transform, true, 0, -1.2f);
 		enemy.enemySliders = Add<EnemySliders>(bars);
 		enemy.enemySliders.attackIntervalBar = Bar(bars.transform, "AttackBar", 0);

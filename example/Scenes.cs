@@ -140,7 +140,7 @@ public static partial class Scenes
 			info.swords[i] = new SwordItemInfo.SwordInfo {
 				name = SwordNames[i], length = Length(i), degree = SwordDegrees[i],
 				des = IsSkillSword(i) ? SwordNames[i] + " skill" : "", price = i >= 22 ? 1000 : 0,
-				health = i == 20 ? 20 : 0, attack = i == 21 ? 20 : 0, skillInterval = IsSkillSword(i) ? 2.0f : 0 };
+				health = i == 20 ? 20 : 0, attack = i == 21 ? 20 : 0, skillInterval = IsSkillSword(i) ? 0.6f : 0 };
 		}
 	}
 

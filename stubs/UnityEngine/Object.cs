@@ -275,7 +275,7 @@ namespace UnityEngine
 				rotation = worldRotation;
 				position = worldPosition;
 				Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
-				localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y, worldScale.z / parentScale.z);
+				localScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
 			}
 			if (Host.loading) return;
 			bool isActive = gameObject.activeInHierarchy;
@@ -339,8 +339,11 @@ namespace UnityEngine
 		{
 			Vector3 local = Quaternion.Inverse(rotation) * (point - position);
 			Vector3 scale = lossyScale;
-			return new Vector3(local.x / scale.x, local.y / scale.y, local.z / scale.z);
+			return new Vector3(Divide(local.x, scale.x), Divide(local.y, scale.y), Divide(local.z, scale.z));
 		}
+
+		/// <summary>A flat scale (2D code often sets z to 0) keeps that axis at 0 rather than infinite.</summary>
+		static float Divide(float value, float scale) { return scale == 0 ? 0 : value / scale; }
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
