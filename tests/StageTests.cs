@@ -83,7 +83,9 @@ public class StageTests : Play
 		DashTo(4, 4);
 		Assert.True(Player.isWin && StageResult.isSuccess);
 		Assert.True(Printed("camera shake: 3") && Shown("WinParticle") && Shown("EndWind"));
-		Do("wait 2.5", "tap GachaWindow getGachaOnClear", "wait 1");
+		Do("wait 2.5");
+		Assert.True(Shown("Icon"));
+		Do("tap GachaWindow getGachaOnClear", "wait 1");
 		string sword = Text("SwordName");
 		int index = Array.IndexOf(new[] { "Default", "Nice Shot", "Blade", "Charles", "Bang", "Aporia", "Flower", "Hammer", "Rose", "Good",
 			"Crosswalk", "Delicious", "Flame", "Aqua", "Light", "Dark", "Pinky", "Shuriken", "Ghost", "Wind", "Health", "Attack",
@@ -224,6 +226,12 @@ public class StageTests : Play
 		DashTo(0, -6);
 		DashTo(0, -8);
 		Assert.Equal("HP 27 / 120", Text("HpLabel"));
+		TankMonster tank = Active<TankMonster>().First();
+		tank.onHitted(101);
+		Assert.Equal(1, tank.health);
+		Assert.Single(Active<TankerFirstDead>());
+		tank.onHitted(101);
+		Assert.Equal(LayerMask.NameToLayer("Default"), tank.gameObject.layer);
 		Do("wait 1.5");
 		Assert.Equal(2, StageResult.numOfEnemy);
 		Assert.False(Player.isWin);
@@ -287,5 +295,19 @@ public class StageTests : Play
 		Assert.Equal("HP 120 / 120", Text("HpLabel"));
 		Player.onHitted(90);
 		Assert.Equal("HP 30 / 120", Text("HpLabel"));
+	}
+
+	[Fact]
+	public void TheWinsEndWindKnocksTheShurikensBackFromTheSamurai()
+	{
+		EnterStage(1);
+		Do("drag 150 0", "wait 0.3", "drag -150 0", "wait 0.1");
+		List<Monster> shurikens = Active<Monster>();
+		float[] before = shurikens.Select(m => Vector2.Distance(m.transform.position, Player.transform.position)).ToArray();
+		Player.win();
+		Do("wait 0.4");
+		Assert.Equal(14, before.Count(d => d < 7));
+		for (int i = 0; i < shurikens.Count; i++)
+			if (before[i] < 7) Assert.True(Vector2.Distance(shurikens[i].transform.position, Player.transform.position) > before[i] + 4);
 	}
 }
