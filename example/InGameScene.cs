@@ -11,7 +11,7 @@ public static partial class Scenes
 	{
 		return new[] {
 			Stage(1f, new[] { Enemy(EnemyType.SPREAD_NORMAL, 0, -3), Enemy(EnemyType.SPREAD_NORMAL, -4, 2), Enemy(EnemyType.SPREAD_SPEED, 4, 2) }),
-			Stage(1f, new[] { Enemy(EnemyType.SPREAD_DOUBLE, -4, 0), Enemy(EnemyType.PATTERN, 4, 0), Enemy(EnemyType.BOMB, 0, 6) }),
+			Stage(1f, new[] { Enemy(EnemyType.SPREAD_DOUBLE, -4, 0), Enemy(EnemyType.PATTERN, 9, 4), Enemy(EnemyType.BOMB, 0, 6) }),
 			Stage(1.5f, new EnemyPlacer.EnemyPlace[0], Boss(BossType.PATTERN, -4, 4), Boss(BossType.SUMMON, 4, 4)),
 			Stage(1.5f, new EnemyPlacer.EnemyPlace[0], Boss(BossType.SWORD_AURA, -4, 4), Boss(BossType.TELEPORT, 4, 4)),
 		};

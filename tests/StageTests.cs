@@ -200,6 +200,7 @@ public class StageTests : Play
 			Assert.Equal(kinds[stage - 1], enemies.Select(e => e.GetType()));
 			Assert.Equal(place.enemyPlace.Select(p => (Vector3)p.enemyPos).Concat(place.bossPlace.Select(p => (Vector3)p.bossPos)), enemies.Select(e => e.transform.position));
 			Assert.Equal(stage > 2 ? "KILL ALL BOSS" : "KILL ALL ENEMIES", Text("GoalLabel"));
+			Assert.Equal(stage == 2 ? 1 : 0, Active<GuidePointer>().Count(p => p.pointerSprite.enabled));
 			foreach (EnemyBase boss in enemies.Where(e => e.isBoss))
 			{
 				Assert.Equal(LevelDesign.getBossEnemyHealth(stage), boss.hp);
