@@ -40,9 +40,6 @@ public class Samurai : MonoBehaviour, IDamagable {
 	}
 
 	public void moveAndAttack(){
-		if (isAttacking) {
-			return;
-		}
 		if (sword.doSkillOn ()) {
 			usedSkill = true;
 			sword.useSkill ();
