@@ -14,8 +14,6 @@ public abstract class UITweener : MonoBehaviour
 	bool hasStarted;
 	float startTime;
 
-	public float tweenFactor { get { return factor; } }
-
 	void Update()
 	{
 		if (!hasStarted)
@@ -35,12 +33,12 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	public void PlayForward() { Play(true); }
-	public void PlayReverse() { Play(false); }
+	public void PlayForward() { Play(1f); }
+	public void PlayReverse() { Play(-1f); }
 
-	public void Play(bool forward)
+	void Play(float way)
 	{
-		direction = forward ? 1f : -1f;
+		direction = way;
 		enabled = true;
 	}
 

@@ -119,13 +119,11 @@ public class SpringPanel : MonoBehaviour
 	}
 }
 
-/// <summary>Steps a sprite through its frames; the frames are blank placeholders.</summary>
+/// <summary>Steps a sprite through its frames; the frames are blank placeholders, so nothing shows.</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-	public bool isPlaying { get; private set; }
-
-	public void Play() { isPlaying = true; }
-	public void ResetToBeginning() { isPlaying = false; }
+	public void Play() { }
+	public void ResetToBeginning() { }
 }
 
 /// <summary>

@@ -209,7 +209,6 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
@@ -225,7 +224,6 @@ namespace UnityEngine
 		static System.Random generator = new System.Random();
 
 		public static void InitState(int seed) { generator = new System.Random(seed); }
-		public static float value { get { return (float)generator.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 	}

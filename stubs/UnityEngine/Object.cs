@@ -327,8 +327,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			Vector3 scaled = new Vector3(point.x * lossyScale.x, point.y * lossyScale.y, point.z * lossyScale.z);
