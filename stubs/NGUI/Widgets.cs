@@ -165,22 +165,14 @@ public class EventDelegate
 			return true;
 		}
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
-		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+		MethodInfo method = Messages.Find(target.GetType(), methodName);
+		if (method == null)
 		{
-			MethodInfo method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-			if (method == null) continue;
-			try
-			{
-				method.Invoke(target, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				Debug.LogException(e.InnerException);
-			}
-			return true;
+			Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName);
+			return false;
 		}
-		Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName);
-		return false;
+		Messages.Call(target, method, null);
+		return true;
 	}
 
 	public static void Execute(List<EventDelegate> list)

@@ -96,25 +96,22 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < behaviours.Count; i++)
 			{
-				MonoBehaviour mb = behaviours[i];
-				if (mb.live && !mb.started)
-				{
-					mb.started = true;
-					Messages.Send(mb, "Start");
-				}
+				if (behaviours[i].live) EnsureStarted(behaviours[i]);
 			}
+		}
+
+		static void EnsureStarted(MonoBehaviour mb)
+		{
+			if (mb.started) return;
+			mb.started = true;
+			Messages.Send(mb, "Start");
 		}
 
 		static void Call(MonoBehaviour mb, string message)
 		{
 			if (!mb.live) return;
-			if (!mb.started)
-			{
-				mb.started = true;
-				Messages.Send(mb, "Start");
-				if (!mb.live) return;
-			}
-			Messages.Send(mb, message);
+			EnsureStarted(mb);
+			if (mb.live) Messages.Send(mb, message);
 		}
 
 		static void RunInvokes()
