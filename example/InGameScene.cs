@@ -149,7 +149,6 @@ public static partial class Scenes
 		samurai.cameraShaker.endWind = endWind;
 
 		samurai.samuraiStatus = Status(hud, sword, swordSprite, samurai.sheild, targeting);
-		samurai.sheild.samuraiStatus = samurai.samuraiStatus;
 		sword.samuraiStatus = samurai.samuraiStatus;
 		sword.skills = Skills(player.transform, samurai, sword, targeting);
 		return samurai;
@@ -248,11 +247,11 @@ public static partial class Scenes
 		HattoriTrajectory hanzo = Trajectory<HattoriTrajectory>(targeting.swordTrajectory.transform, "HanzoTrajectory");
 		GameObject[] skills = new GameObject[12];
 		skills[0] = Skill<FireSkill>(player, "FireSkill", 0.1f, 1.0f, 4, s => s.sword = sword);
-		skills[1] = Skill<Skill>(player, "AquaSkill", 0.1f, 1.0f, 0, null);
+		skills[1] = Skill<Skill>(player, "AquaSkill", 0.1f, 1.0f, 0, s => Hurt(s.skill, sword));
 		skills[2] = Skill<LightSkill>(player, "LightSkill", 0.1f, 1.0f, 4, s => s.sword = sword);
 		skills[3] = Skill<DarkSkill>(player, "DarkSkill", 0.1f, 1.0f, 4, s => s.sword = sword);
 		skills[4] = Skill<PinkySkill>(player, "PinkySkill", 0.1f, 1.0f, 0, s => s.player = samurai);
-		skills[5] = Skill<Skill>(player, "ShurikenSkill", 0.1f, 1.0f, 0, null);
+		skills[5] = Skill<Skill>(player, "ShurikenSkill", 0.1f, 1.0f, 0, s => Hurt(s.skill, sword));
 		skills[6] = Skill<GhostSkill>(player, "GhostSkill", 0.1f, 1.0f, 0, s => s.samurai = samurai);
 		skills[7] = Skill<WindSkill>(player, "WindSkill", 0.1f, 1.0f, 6, null);
 		skills[8] = Skill<SunwukongSkill>(player, "SunwukongSkill", 0.05f, 1.0f, 0, s => { s.samurai = samurai; s.trajectory = sunwukong; s.guide = samurai.samuraiStatus.sunwukongTrajectory; });
@@ -264,6 +263,14 @@ public static partial class Scenes
 			s.sword = sword; s.player = samurai; s.playerAnimator = animator; s.trajectory = hanzo; s.guide = samurai.samuraiStatus.hanzoTrajectory;
 			s.skillTwo = Make("SkillTwo", s.transform, false); s.hitAnim = Make("HitAnim", s.transform, false); s.blinkAnim = Make("Blink", s.transform, false); });
 		return skills;
+	}
+
+	/// <summary>A skill's effect that does the sword's damage to whatever it touches.</summary>
+	static void Hurt(GameObject effect, Sword sword)
+	{
+		effect.layer = playerLayer;
+		Add<CircleCollider2D>(effect).radius = 5;
+		Add<EndWind>(effect).sword = sword;
 	}
 
 	static GameObject Skill<T>(Transform player, string name, float delay, float length, float radius, System.Action<T> init) where T : Skill

@@ -1,13 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Izanami's and Hanzo's shield: once the skill charges, it stops the next hit, then the charge
-/// starts over.
+/// Izanami's and Hanzo's shield: once the skill charges, it stops the next hit. The charge itself
+/// is spent when the skill attack ends.
 /// </summary>
 public class Sheild : MonoBehaviour {
 
 	public GameObject sheildEffect;
-	public SamuraiStatus samuraiStatus;
 
 	private bool isCharged;
 
@@ -26,7 +25,6 @@ public class Sheild : MonoBehaviour {
 		isCharged = false;
 		sheildEffect.SetActive (false);
 		SoundManager.instance.playEffect ("sheild", false, false);
-		samuraiStatus.onUseSkill ();
 		return true;
 	}
 }

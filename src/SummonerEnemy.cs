@@ -49,6 +49,7 @@ public class SummonerEnemy : EnemyBase
 		SoundManager.instance.playEffect("summon", false, false);
 
 		summonList.Add(go.GetComponent<Beast>());
+		go.GetComponent<Beast>().onSpwanEnd();
 	}
 
 	public override void onReset()

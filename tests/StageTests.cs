@@ -251,8 +251,11 @@ public class StageTests : Play
 		Assert.All(group.monsters, m => Assert.False(m.activeSelf));
 		DashTo(0, -8);
 		Assert.False(summoner.warning.activeSelf);
-		Assert.Equal(summonAt, Active<Beast>().Single().transform.position);
+		Beast beast = Active<Beast>().Single();
+		Assert.True(Vector2.Distance(summonAt, beast.transform.position) < 4);
 		Assert.All(group.monsters, m => Assert.Equal(Player.transform, m.GetComponent<Move>().getTargetTransform()));
+		Do("wait 2");
+		Assert.True(beast.animator.GetCurrentAnimatorStateInfo(0).IsName("beast_attack"));
 		Do("scene lobby");
 
 		EnterStage(4);
@@ -288,14 +291,27 @@ public class StageTests : Play
 		Do("wait 1");
 		DashTo(-2, -8);
 		Assert.False(Shown("FireSkill"));
-		Do("scene lobby", "pref sword22 1");
-		EnterStage(1, 22, 4.5f);
+		Do("scene lobby", "pref sword27 1");
+		EnterStage(2, 27, 4.5f);
 		Assert.True(Shown("SheildEffect"));
 		Player.onHitted(90);
-		Assert.False(Shown("SheildEffect") || Shown("SkillReady"));
+		Assert.False(Shown("SheildEffect"));
 		Assert.Equal("HP 120 / 120", Text("HpLabel"));
 		Player.onHitted(90);
 		Assert.Equal("HP 30 / 120", Text("HpLabel"));
+		DashTo(-2, -8);
+		DashTo(0, -8);
+		Assert.True(Shown("HattoriSkill"));
+	}
+
+	[Fact]
+	public void AnAquaSkillDamagesWhatItTouches()
+	{
+		Do("pref sword13 1");
+		EnterStage(1, 13, 4.5f);
+		DashTo(-2, -8);
+		DashTo(0, -8);
+		Assert.Equal(2, StageResult.numOfEnemy);
 	}
 
 	[Fact]
