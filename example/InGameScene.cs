@@ -31,6 +31,7 @@ public static partial class Scenes
 		Camera ui = Add<Camera>(uiCamera);
 		ui.orthographicSize = 1;
 		SwordData(Make("SwordItemInfo"));
+		CharacterInfo();
 		Add<EnemyPlacer>(Make("EnemyPlacer")).place = Stages();
 		Add<TimeEffector>(Make("TimeEffector"));
 		TurnManager turns = Add<TurnManager>(Make("@TurnManager"));
@@ -107,7 +108,7 @@ public static partial class Scenes
 		Add<BoxCollider2D>(player).size = new Vector2(1, 1);
 
 		GameObject body = Make("PlayerSprite", player.transform);
-		Add<SpriteRenderer>(body).sprite = Art("character0");
+		Add<SpriteRenderer>(body);
 		samurai.animator = Add<Animator>(body);
 
 		Sword sword = Add<Sword>(Make("Sword", player.transform));

@@ -418,13 +418,18 @@ public static partial class Scenes
 	static readonly string[] CharacterNames = { "Samurai", "Ninja", "Ronin", "Shogun", "Oni" };
 	static readonly CharacterType[] CharacterTypes = { CharacterType.NORMAL, CharacterType.NORMAL, CharacterType.UNIQUE, CharacterType.UNIQUE, CharacterType.LEGEND };
 
-	static void Characters()
+	/// <summary>The characters' data, which the character screen and the stage both read.</summary>
+	static void CharacterInfo()
 	{
 		CharacterData data = Add<CharacterData>(Make("CharacterData"));
 		data.infos = new Character[CharacterNames.Length];
 		for (int i = 0; i < CharacterNames.Length; i++)
 			data.infos[i] = new Character { characterName = CharacterNames[i], sprite = Art("character" + i), type = CharacterTypes[i] };
+	}
 
+	static void Characters()
+	{
+		CharacterInfo();
 		GameObject screen = Make("CharacterScreen");
 		ScrollViewManager manager = Add<ScrollViewManager>(screen);
 		manager.chracterName = Label(screen.transform, "CharacterName");

@@ -33,6 +33,7 @@ public class Samurai : MonoBehaviour, IDamagable {
 	void Awake(){
 		thisTrans = transform;
 		move = GetComponent<Move> ();
+		animator.GetComponent<SpriteRenderer> ().sprite = CharacterData.instance.infos [PrefManager.instance.getIntValue ("currentCharacter")].sprite;
 	}
 
 	void Start(){

@@ -31,6 +31,8 @@ public class CharacterTests : Play
 		Do("pref character1 1", "scene VerticalScroll", "tap Character1 OnClick", "tap CharacterScreen selectCharacter");
 		Assert.Equal(1, Pref("currentCharacter"));
 		Assert.Equal("lobby", Application.loadedLevelName);
+		Do("pref didTutorial 1", "tap Lobby goInGameScene", "wait 2");
+		Assert.Equal("character1", GameObject.Find("PlayerSprite").GetComponent<SpriteRenderer>().sprite.name);
 	}
 
 	[Fact]
