@@ -332,6 +332,8 @@ public static partial class Scenes
 
 		GameObject anim = Make("GachaResult", popUp.transform, false);
 		events.gachaAnim = anim;
+		Tween<TweenAlpha>(anim, 2.0f, true, Call(events, "endGachaAnim"));
+		Add<TweenReset>(anim);
 		GachaResult result = Add<GachaResult>(anim);
 		events.gachaResult = result;
 		result.evnetHandler = events;

@@ -7,6 +7,12 @@ public class OneMoreChanceEventHandler : MonoBehaviour {
 	}
 
 	public void showRewardVideo(){
+		C_AD.instance.ShowRewardedVideo(new EventDelegate(this, "onRewardAfterSeeingADS"));
+	}
+
+	public void onRewardAfterSeeingADS(){
+		GameObject.FindGameObjectWithTag("Player").GetComponent<Samurai>().revive();
+		GameManager.instance.restoreGame(true);
 	}
 
 	public void endGame(){

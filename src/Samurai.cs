@@ -159,6 +159,17 @@ public class Samurai : MonoBehaviour, IDamagable {
 		Invoke ("showContinue", 1.0f);
 	}
 
+	/// <summary>
+	/// One more chance: back with full health in the same stage.
+	/// </summary>
+	public void revive(){
+		isDead = false;
+		slowMotionMaker.isPlayerDead = false;
+		animator.Play ("anim_player_idle");
+		currHealth = samuraiStatus.health;
+		samuraiStatus.updateHealth (currHealth);
+	}
+
 	private void showContinue(){
 		WindowManager.instance.show (WindowManager.CONTINUE);
 	}

@@ -89,6 +89,11 @@ public class InventoryTests : Play
 		Assert.Equal(1, Pref("sword" + sword));
 		Assert.Equal(1, Pref("sword25"));
 		Assert.True(Printed("toast: Velvovan is Unlocked..!"));
+		Do("wait 2.1");
+		Assert.False(Shown("GachaPopUp"));
+		Do("tap Inventory showGacha", "tap GachaPopUp onClick");
+		Assert.Equal(1000 - price - int.Parse(Comp<SwordGacha>("GachaPopUp").priceLabel.text), Coin());
+		Assert.Equal(2, Count("sound: gacha"));
 	}
 
 	[Fact]

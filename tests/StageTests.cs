@@ -111,9 +111,17 @@ public class StageTests : Play
 		Do("drag 150 0", "wait 0.3", "drag -150 0", "wait 4");
 		Assert.True(Player.isDead);
 		Assert.True(Shown("ContinueWindow"));
+		Do("tap ContinueWindow continueGame", "wait 0.1");
+		Assert.Equal("HP 100 / 100", Text("HpLabel"));
+		Assert.False(Shown("ContinueWindow") || Player.isDead);
+		Do("drag 150 0", "wait 0.3", "drag -150 0", "wait 4");
+		Assert.True(Shown("ContinueWindow"));
 		Do("tap ContinueWindow endGame", "wait 2.5");
 		Assert.False(StageResult.isSuccess);
 		Assert.True(Shown("ResultWindow"));
+		Host.printed.Clear();
+		Do("tap ResultWindow showRewardAd", "wait 0.1");
+		Assert.True(Printed("music: bgm"));
 		Do("tap ResultWindow restart");
 		Assert.Equal(1, Pref("currStage"));
 		Assert.Equal("HP 100 / 100", Text("HpLabel"));

@@ -1,5 +1,7 @@
 // Stand-in for the ad service (not rebuilt): it prints what it is asked. A rewarded video counts as
-// watched and its reward runs. Ads are off once the "noAds" pref is 1.
+// watched and its reward runs on the next frame, as a real ad calls back after the video. Ads are
+// off once the "noAds" pref is 1.
+using System.Collections;
 using UnityEngine;
 
 public class C_AD
@@ -13,6 +15,12 @@ public class C_AD
 	public void ShowRewardedVideo(EventDelegate onReward)
 	{
 		Host.Print("ad: rewarded video watched");
+		onReward.target.StartCoroutine(Reward(onReward));
+	}
+
+	static IEnumerator Reward(EventDelegate onReward)
+	{
+		yield return null;
 		onReward.Execute();
 	}
 }
