@@ -166,8 +166,7 @@ public class Samurai : MonoBehaviour, IDamagable {
 		isDead = false;
 		slowMotionMaker.isPlayerDead = false;
 		animator.Play ("anim_player_idle");
-		currHealth = samuraiStatus.health;
-		samuraiStatus.updateHealth (currHealth);
+		onHealed (100.0f);
 	}
 
 	private void showContinue(){
