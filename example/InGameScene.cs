@@ -142,11 +142,7 @@ public static partial class Scenes
 		samurai.cameraShaker = Add<AnimationCameraShaker>(body);
 		samurai.cameraShaker.winParticle = Make("WinParticle", player.transform, false);
 		GameObject endWind = Make("EndWind", player.transform, false);
-		endWind.layer = playerLayer;
-		Add<CircleCollider2D>(endWind).radius = 20;
-		EndWind wind = Add<EndWind>(endWind);
-		wind.isEndWind = true;
-		wind.sword = sword;
+		Hurt(endWind, sword, 20).isEndWind = true;
 		samurai.cameraShaker.endWind = endWind;
 
 		samurai.samuraiStatus = Status(hud, sword, swordSprite, samurai.sheild, targeting);
@@ -248,11 +244,11 @@ public static partial class Scenes
 		HattoriTrajectory hanzo = Trajectory<HattoriTrajectory>(targeting.swordTrajectory.transform, "HanzoTrajectory");
 		GameObject[] skills = new GameObject[12];
 		skills[0] = Skill<FireSkill>(player, "FireSkill", 0.1f, 1.0f, 4, s => s.sword = sword);
-		skills[1] = Skill<Skill>(player, "AquaSkill", 0.1f, 1.0f, 0, s => Hurt(s.skill, sword));
+		skills[1] = Skill<Skill>(player, "AquaSkill", 0.1f, 1.0f, 0, s => Hurt(s.skill, sword, 5));
 		skills[2] = Skill<LightSkill>(player, "LightSkill", 0.1f, 1.0f, 4, s => s.sword = sword);
 		skills[3] = Skill<DarkSkill>(player, "DarkSkill", 0.1f, 1.0f, 4, s => s.sword = sword);
 		skills[4] = Skill<PinkySkill>(player, "PinkySkill", 0.1f, 1.0f, 0, s => s.player = samurai);
-		skills[5] = Skill<Skill>(player, "ShurikenSkill", 0.1f, 1.0f, 0, s => Hurt(s.skill, sword));
+		skills[5] = Skill<Skill>(player, "ShurikenSkill", 0.1f, 1.0f, 0, s => Hurt(s.skill, sword, 5));
 		skills[6] = Skill<GhostSkill>(player, "GhostSkill", 0.1f, 1.0f, 0, s => s.samurai = samurai);
 		skills[7] = Skill<WindSkill>(player, "WindSkill", 0.1f, 1.0f, 6, null);
 		skills[8] = Skill<SunwukongSkill>(player, "SunwukongSkill", 0.05f, 1.0f, 0, s => { s.samurai = samurai; s.trajectory = sunwukong; s.guide = samurai.samuraiStatus.sunwukongTrajectory; });
@@ -266,12 +262,14 @@ public static partial class Scenes
 		return skills;
 	}
 
-	/// <summary>A skill's effect that does the sword's damage to whatever it touches.</summary>
-	static void Hurt(GameObject effect, Sword sword)
+	/// <summary>An effect that does the sword's damage to whatever it touches within the radius.</summary>
+	static EndWind Hurt(GameObject effect, Sword sword, float radius)
 	{
 		effect.layer = playerLayer;
-		Add<CircleCollider2D>(effect).radius = 5;
-		Add<EndWind>(effect).sword = sword;
+		Add<CircleCollider2D>(effect).radius = radius;
+		EndWind wind = Add<EndWind>(effect);
+		wind.sword = sword;
+		return wind;
 	}
 
 	static GameObject Skill<T>(Transform player, string name, float delay, float length, float radius, System.Action<T> init) where T : Skill
@@ -525,10 +523,7 @@ public static partial class Scenes
 		TimeTicker ticker = Add<TimeTicker>(body);
 		ticker.TickInterval = 0.1f;
 		ticker.onTick = new[] { Event(enemy.onTick) };
-		GameObject bars = Make("Bars", root.transform, true, 0, -1.2f);
-		enemy.enemySliders = Add<EnemySliders>(bars);
-		enemy.enemySliders.attackIntervalBar = Bar(bars.transform, "AttackBar", 0);
-		enemy.enemySliders.healthBar = Bar(bars.transform, "HealthBar", -0.3f);
+		enemy.enemySliders = Sliders(root.transform);
 		init(enemy, body);
 		return root;
 	}
@@ -536,6 +531,16 @@ public static partial class Scenes
 	static GameObject Spreader(Transform prefabs, string name, MonsterType shuriken)
 	{
 		return EnemyPrefab<NormalEnemy>(prefabs, name, false, (e, body) => { e.shurikenType = shuriken; e.warning = Warning(body); });
+	}
+
+	/// <summary>The attack interval and health bars under an enemy.</summary>
+	static EnemySliders Sliders(Transform parent)
+	{
+		GameObject bars = Make("Bars", parent, true, 0, -1.2f);
+		EnemySliders sliders = Add<EnemySliders>(bars);
+		sliders.attackIntervalBar = Bar(bars.transform, "AttackBar", 0);
+		sliders.healthBar = Bar(bars.transform, "HealthBar", -0.3f);
+		return sliders;
 	}
 
 	static Slider Bar(Transform parent, string name, float y)
@@ -588,10 +593,7 @@ public static partial class Scenes
 		beast.sprite = Add<SpriteRenderer>(body);
 		Add<BoxCollider2D>(body).size = new Vector2(1.5f, 1.5f);
 		Tween<TweenAlpha>(body, 0.2f).from = 0.3f;
-		GameObject bars = Make("Bars", go.transform, true, 0, -1.2f);
-		beast.enemySliders = Add<EnemySliders>(bars);
-		beast.enemySliders.attackIntervalBar = Bar(bars.transform, "AttackBar", 0);
-		beast.enemySliders.healthBar = Bar(bars.transform, "HealthBar", -0.3f);
+		beast.enemySliders = Sliders(go.transform);
 		return go;
 	}
 
