@@ -58,11 +58,7 @@ public static partial class Scenes
 		gachaIcon.worldPos = Add<UIWorldPos>(icon);
 		gachaIcon.worldPos.uiCamera = ui;
 		gachaIcon.uiSprite = Sprite(icon.transform, "Icon", false).gameObject;
-		GameObject legendChecker = Make("FiveLegendChecker");
-		legendChecker.tag = "LegendChecker";
-		FiveLegendChecker fiveLegends = Add<FiveLegendChecker>(legendChecker);
-		fiveLegends.checks = new PrefsChecker.Check[5];
-		for (int i = 0; i < 5; i++) fiveLegends.checks[i] = new PrefsChecker.Check { prefName = "sword" + (22 + i), minValue = 1 };
+		FiveLegends(null, null);
 		StageTryEvent tryEvent = Add<StageTryEvent>(Make("StageTryEvent"));
 		tryEvent.category = "Stage";
 		tryEvent.action = "Try";
