@@ -340,15 +340,14 @@ public static partial class Scenes
 		return banner;
 	}
 
-	/// <summary>Two guides in a row, each tapped away; the next one shows once a turn ends.</summary>
+	/// <summary>Two guides in a row, hidden at first and each tapped away; the next one shows once a turn ends.</summary>
 	static VisualGuide[] Guides(Transform hud)
 	{
-		VisualGuide aim = Add<VisualGuide>(Make("AimGuide", hud, false));
+		VisualGuide aim = Add<VisualGuide>(Make("AimGuide", hud));
 		Label(aim.transform, "Message", "Drag back from the samurai, release to slash");
-		VisualGuide shuriken = Add<VisualGuide>(Make("ShurikenGuide", hud, false));
+		VisualGuide shuriken = Add<VisualGuide>(Make("ShurikenGuide", hud));
 		Label(shuriken.transform, "Message", "Slash the shurikens before they reach you");
 		aim.prefName = shuriken.prefName = "visualGuide";
-		aim.showOnAwake = shuriken.showOnAwake = true;
 		shuriken.sequence = 1;
 		return new[] { aim, shuriken };
 	}

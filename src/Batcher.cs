@@ -43,8 +43,8 @@ public class Batcher : MonoBehaviour {
 		while (countOfJob > 0)
 		{
 			countOfJob--;
-			jobList [countOfJob].Execute (); //doJob
-			jobList.RemoveAt (countOfJob);
+			jobList [0].Execute (); //doJob
+			jobList.RemoveAt (0);
 			yield return waitInterval;
 		}
 	}

@@ -40,7 +40,7 @@ public abstract class EnemyBase : MonoBehaviour, IDamagable, IResetable, ITickab
 		result = GameObject.FindGameObjectWithTag("ResultCollector").GetComponent<SamuraiResult>();
 	}
 
-	protected virtual void Start()
+	protected virtual void OnEnable()
 	{
 		turnManager.onTurnChange += onTurnChange;
 	}

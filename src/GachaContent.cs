@@ -170,7 +170,7 @@ public class GachaContent : MonoBehaviour {
     }
 
     void setSwordNameColor(int indexOfRandomGacha) {
-        if (indexOfRandomGacha > INDEX_SWORD_IZANAMI) {
+        if (indexOfRandomGacha >= INDEX_SWORD_IZANAMI) {
             swordName.color = TanUtil.getColorBaseFloat(185, 36, 255, 255);
         }
         else if (indexOfRandomGacha > 12) {

@@ -98,7 +98,7 @@ public class LevelDesign : MonoBehaviour {
 		float minRange = 9.0f;
 		float maxRange = 11.5f;
 		float maxLevel = getDragRangeMaxLevel ();
-		float result = minRange + (maxRange - minRange) / maxLevel * (level - 1);
+		float result = minRange + (maxRange - minRange) / (maxLevel - 1) * (level - 1);
 		return result;
 	}
 

@@ -130,6 +130,7 @@ public class Move : MonoBehaviour {
 		this.instantMoveSpeed = speed;
 		this.isInstantMove = true;
 		this.isTrackingTargetMove = false;
+		CancelInvoke(FUNC_CHANGE_TO_NORMAL_MOVE);
 	}
 
 	/// <summary>
@@ -142,6 +143,7 @@ public class Move : MonoBehaviour {
 		this.isInstantMove = true;
 		this.isTrackingTargetMove = false;
 		
+		CancelInvoke ("moveInstantInvoker");
 		Invoke ("moveInstantInvoker", sec);
 	}
 
@@ -150,6 +152,7 @@ public class Move : MonoBehaviour {
 		this.isTrackingTargetMove = true;
 		this.trackingTargetTrans = target;
 		this.trackingMoveSpeed = speed;
+		CancelInvoke(FUNC_CHANGE_TO_NORMAL_MOVE);
 	}
 
 	private void moveInstantInvoker(){

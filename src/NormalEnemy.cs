@@ -101,7 +101,7 @@ public class NormalEnemy : EnemyBase
 			return;
 		}
 
-		float arcAngle = angle / numOfShuriken;
+		float arcAngle = (float)angle / numOfShuriken;
 
 		for(int i = 0; i < numOfShuriken / 2; i ++) {
 			GameObject go = poolContainer.getObject(shurikenPoolName);

@@ -23,7 +23,8 @@ public class ResultEventHandler : MonoBehaviour {
 		onReportScore ();
 		reportAchievement ();
 		result.save();
-		Invoke ("showScreenAD", 1);
+		if (doShowScreenAds)
+			Invoke ("showScreenAD", 1);
 	}
 
 	protected virtual void onReportScore(){

@@ -161,7 +161,7 @@ public class SamuraiStatus : MonoBehaviour, ITickable {
 				skillChargeEffect.SetActive(true);
 				skillChargeAnim.ResetToBeginning();
 				skillChargeAnim.PlayForward();
-				skillChargeSwordAnim.PlayForward();
+				skillChargeSwordAnim.ResetToBeginning();
 				skillChargeSwordAnim.PlayForward();
 
 				SoundManager.instance.playEffect("charge", false, false);

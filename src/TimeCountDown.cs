@@ -36,7 +36,7 @@ public class TimeCountDown : MonoBehaviour
 		
 		ifCountDownMeetZeroThenReset();
 
-		int totalDiffSec = difference.Hours*3600 + difference.Minutes*60 + difference.Seconds;
+		int totalDiffSec = (int)difference.TotalSeconds;
 		int countDown = timeSec - totalDiffSec;
 
 		int hour = countDown / 3600;

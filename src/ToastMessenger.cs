@@ -10,13 +10,16 @@ public class ToastMessenger : MonoBehaviour {
 
 	private void Awake()
 	{
-		if (!created)
+		if (instance == null)
 		{
 			DontDestroyOnLoad (this.gameObject);
 			created = true;
 		}
 		else
+		{
 			Destroy (this.gameObject);
+			return;
+		}
 
 		instance = this.GetComponent<ToastMessenger>(); 
 	}
@@ -30,7 +33,8 @@ public class ToastMessenger : MonoBehaviour {
 	public void toast(string message, string soundEffectName = " ")  
 	{
 		GameObject text;
-		messagePool.TryGetNextObject (new Vector3(0f, 0f, 0f), Quaternion.identity, out text);
+		if (!messagePool.TryGetNextObject (new Vector3(0f, 0f, 0f), Quaternion.identity, out text))
+			return;
 		text.transform.localScale = Vector3.one;
 		text.GetComponent<UILabel>().text = message;
 

@@ -125,6 +125,12 @@ public class TouchPad : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
 	}
 	
 	public void Reset() {
+		if (isUIOn && touchID != -99)
+		{
+			targetingSystem.endGuideLine();
+			targetingSystem.endDirectCamera();
+			isCommandEnd = true;
+		}
 		touchID = -99;
 		outCircle.transform.localPosition = Vector3.zero;
 

@@ -73,6 +73,7 @@ public class TouchPanel : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 
 	public void Reset() {
 		touchID = -99;
+		touchPad.Reset();
 		touchPad.gameObject.SetActive(false);
 	}
 

@@ -8,8 +8,8 @@ public class TutorialEventHandler : MonoBehaviour {
 				GameManager.instance.startGame (0.0f);
 				GameManager.instance.doingTutorial = false;
 			}		
+			GameManager.instance.onHideTutorial ();
 		}
-		GameManager.instance.onHideTutorial ();
 
 		WindowManager.instance.hideAll ();
 	}

@@ -37,7 +37,7 @@ public class VisualGuide : MonoBehaviour {
 		{
 			show();
 		}
-		else
+		else if (!isTimingToShow)
 			hide();
 	}
 

@@ -56,7 +56,8 @@ public class MessageTests : Play
 		Host.Run(2);
 		ToastMessenger.instance.toastOnce("Welcome");
 		Host.Step();
-		Do("scene InGame");
+		Do("scene InGame", "scene lobby");
+		Assert.Single(Host.AllObjects(), go => go.GetComponent<ToastMessenger>() != null);
 		ToastMessenger.instance.toastOnce("Welcome");
 		ToastMessenger.instance.toast("Kept across scenes");
 		Host.Step();

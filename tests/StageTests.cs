@@ -70,7 +70,7 @@ public class StageTests : Play
 		DashTo(0, -3);
 		Assert.Matches("^[1-9][0-9]* hit$", Text("Hits"));
 		Do("wait 3");
-		Assert.Equal("HP 0 / 100", Text("HpLabel"));
+		Assert.Equal("HP 10 / 100", Text("HpLabel"));
 	}
 
 	[Fact]
@@ -116,9 +116,11 @@ public class StageTests : Play
 		Assert.False(Shown("ContinueWindow") || Player.isDead);
 		Do("drag 150 0", "wait 0.3", "drag -150 0", "wait 4");
 		Assert.True(Shown("ContinueWindow"));
-		Do("tap ContinueWindow endGame", "wait 2.5");
+		WindowManager.instance.resultWindow.GetComponent<ResultEventHandler>().doShowScreenAds = false;
+		Do("tap ContinueWindow endGame", "wait 3.5");
 		Assert.False(StageResult.isSuccess);
 		Assert.True(Shown("ResultWindow"));
+		Assert.False(Printed("ad: interstitial"));
 		Host.printed.Clear();
 		Do("tap ResultWindow showRewardAd", "wait 0.1");
 		Assert.True(Printed("music: bgm"));
@@ -151,7 +153,13 @@ public class StageTests : Play
 	public void Job5_PauseHoldsTheWorldUntilResumed()
 	{
 		EnterStage(1);
+		GameObject panel = GameObject.Find("TouchPanel");
+		PointerEventData aim = new PointerEventData { position = new Vector2(360, 140) };
+		panel.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData { position = new Vector2(360, 640) });
+		panel.GetComponent<IDragHandler>().OnDrag(aim);
 		Do("tap GameManager pauseGame");
+		panel.GetComponent<IDragHandler>().OnDrag(aim);
+		Assert.False(GameObject.Find("GuideLine").GetComponent<SpriteRenderer>().enabled);
 		Assert.True(Shown("PauseWindow"));
 		Assert.Equal(0f, Time.timeScale);
 		Do("tap PauseWindow toggleBgm", "tap PauseWindow toggleEffect");
@@ -244,6 +252,14 @@ public class StageTests : Play
 		Do("wait 1.5");
 		Assert.Equal(2, StageResult.numOfEnemy);
 		Assert.False(Player.isWin);
+		Do("scene lobby");
+
+		EnterStage(2);
+		BombEnemy bomb = Active<BombEnemy>().Single();
+		bomb.onHitted(1);
+		bomb.onHitted(1);
+		Do("wait 2.5");
+		Assert.Equal(2, StageResult.numOfEnemy);
 	}
 
 	[Fact]
