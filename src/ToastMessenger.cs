@@ -6,14 +6,12 @@ public class ToastMessenger : MonoBehaviour {
 	public EZObjectPool messagePool;
 
 	public static ToastMessenger instance { get; set; }
-	private bool created;
 
 	private void Awake()
 	{
 		if (instance == null)
 		{
 			DontDestroyOnLoad (this.gameObject);
-			created = true;
 		}
 		else
 		{
