@@ -20,7 +20,7 @@ public class HattoriSkill : Skill {
 
     protected override void startSkill() {
         trajectory.onSkillStart();
-        guide.onSkillEnd();
+        guide.onSkillStart();
         player.doubleAttack();
         SoundManager.instance.playEffect(sound);
         Invoke("delayedSkill", 0.7f);

@@ -326,6 +326,8 @@ public class StageTests : Play
 		DashTo(-2, -8);
 		DashTo(0, -8);
 		Assert.True(Shown("HattoriSkill"));
+		Do("wait 0.2");
+		Assert.True(GameObject.Find("HanzoGuide").transform.Find("Skill").gameObject.activeSelf);
 	}
 
 	[Fact]
