@@ -73,7 +73,8 @@ public class TouchPanel : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 
 	public void Reset() {
 		touchID = -99;
-		touchPad.Reset();
+		if (touchPad.gameObject.activeSelf)
+			touchPad.Reset();
 		touchPad.gameObject.SetActive(false);
 	}
 

@@ -153,10 +153,14 @@ public class StageTests : Play
 	public void Job5_PauseHoldsTheWorldUntilResumed()
 	{
 		EnterStage(1);
+		Do("tap GameManager pauseGame", "drag 0 -200");
+		Assert.True(Shown("PauseWindow"));
+		Do("tap PauseWindow resume");
 		GameObject panel = GameObject.Find("TouchPanel");
 		PointerEventData aim = new PointerEventData { position = new Vector2(360, 140) };
 		panel.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData { position = new Vector2(360, 640) });
 		panel.GetComponent<IDragHandler>().OnDrag(aim);
+		Assert.True(GameObject.Find("GuideLine").GetComponent<SpriteRenderer>().enabled);
 		Do("tap GameManager pauseGame");
 		panel.GetComponent<IDragHandler>().OnDrag(aim);
 		Assert.False(GameObject.Find("GuideLine").GetComponent<SpriteRenderer>().enabled);
