@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-11 in the SelectMultiItem scene: inventory, upgrades, shop gacha, purchases.
+// The SelectMultiItem scene: inventory, upgrades, shop gacha, purchases.
 public class InventoryTests : Play
 {
 	// Billing that completes every purchase (reward check only).

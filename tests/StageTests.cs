@@ -21,7 +21,7 @@ public class StageTests : Play
 	static Samurai Player { get { return GameObject.Find("Player").GetComponent<Samurai>(); } }
 
 	[Fact]
-	public void Job1_DragAimsAndTheDashSlashesTheEnemiesItReaches()
+	public void DragAimsAndTheDashSlashesTheEnemiesItReaches()
 	{
 		Do("pref didTutorial 1", "tap Lobby goInGameScene", "wait 2.5");
 		Assert.Equal("STAGE", Text("StageKind"));
@@ -57,7 +57,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void Job2_EnemiesWarnThenThrowShurikensThatSlowTimeAndCostHealth()
+	public void EnemiesWarnThenThrowShurikensThatSlowTimeAndCostHealth()
 	{
 		EnterStage(1);
 		Do("drag 150 0", "wait 0.3");
@@ -74,7 +74,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void Job3_AClearedStageGivesItsRewardResultAndNextStage()
+	public void AClearedStageGivesItsRewardResultAndNextStage()
 	{
 		Do("pref attackLevel 300", "pref coin 50");
 		EnterStage(3);
@@ -105,7 +105,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void Job3_ALostStageOffersOneMoreChanceThenTheResult()
+	public void ALostStageOffersOneMoreChanceThenTheResult()
 	{
 		EnterStage(1);
 		Do("drag 150 0", "wait 0.3", "drag -150 0", "wait 4");
@@ -130,7 +130,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void Job4_AChargedSkillSwordFiresItsSkillOnTheNextAttack()
+	public void AChargedSkillSwordFiresItsSkillOnTheNextAttack()
 	{
 		string[] skills = { "FireSkill", "AquaSkill", "LightSkill", "DarkSkill", "PinkySkill", "ShurikenSkill", "GhostSkill", "WindSkill", "SunwukongSkill", "SainSkill", "YingYangSkill", "HattoriSkill" };
 		int[] swords = { 12, 13, 14, 15, 16, 17, 18, 19, 23, 24, 25, 27 };
@@ -150,7 +150,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void Job5_PauseHoldsTheWorldUntilResumed()
+	public void PauseHoldsTheWorldUntilResumed()
 	{
 		EnterStage(1);
 		Do("tap GameManager pauseGame", "drag 0 -200");
@@ -183,7 +183,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void Job6_TheFirstPlayTeachesThenStarts()
+	public void TheFirstPlayTeachesThenStarts()
 	{
 		Do("tap Lobby goInGameScene", "wait 2");
 		Assert.True(Shown("TutorialWindow"));
