@@ -210,10 +210,10 @@ public class Beast : Monster
 		stopMove();
 		hitDisplayer.reportKill();
 
-		sprite.sortingOrder = 7;
+		sprite.sortingOrder = VALUE_ORDER_IN_LAYER_DEAD;
 		gameObject.layer = defaultLayer;
 
-		Invoker.InvokeDelayed(new Invokable(returnToPool), returnToPoolSec);
+		Invoker.InvokeDelayed(returnToPool, returnToPoolSec);
 
 		move.isTrackingTargetMove = false;
 

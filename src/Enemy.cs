@@ -76,7 +76,7 @@ public class Enemy : MonoBehaviour, IDamagable
 	public void onHitted(long damage)
 	{
 		currenthealth -= damage;
-		enemySliders.updateHealth((float)currenthealth/(float)health);
+		enemySliders.updateHealth(currenthealth/(float)health);
 
 		if (currenthealth <= 0)
 		{

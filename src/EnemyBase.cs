@@ -190,7 +190,7 @@ public abstract class EnemyBase : MonoBehaviour, IDamagable, IResetable, ITickab
 				StageResult.isItemGet = true;
 				GameObject item = poolContainer.getObject("GachaItemPool");
 				item.transform.position = thisTrans.position;
-				item.transform.localRotation = Quaternion.Euler(0, 0, 0);
+				item.transform.localRotation = Quaternion.identity;
 				item.GetComponent<Item>().onReset();
 				SoundManager.instance.playEffect("dropGacha", false, false);
 			}

@@ -187,15 +187,15 @@ public class GachaContent : MonoBehaviour {
     int getGachaIndex() {
         if (PrefManager.instance.getIntValue("currStage").Equals(3)
             && PrefManager.instance.getIntValue("isThirdStageGacha").Equals(0)) {
-            prob[0] = 89;
-            prob[1] = 7.9f;
-            prob[2] = 3.1f;
+            prob[normal] = 89;
+            prob[unique] = 7.9f;
+            prob[legend] = 3.1f;
             PrefManager.instance.setIntValue("isThirdStageGacha", 1);
         }
         else if (!hasLegend()) {
-            prob[0] = 95;
-            prob[1] = 2.9f;
-            prob[2] = 2.1f;
+            prob[normal] = 95;
+            prob[unique] = 2.9f;
+            prob[legend] = 2.1f;
         }
 
         int indexOfGacha = TanUtil.indexOfGacha(prob);
@@ -220,11 +220,11 @@ public class GachaContent : MonoBehaviour {
     bool hasLegend() {
         bool result = false;
 
-        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_IZANAMI).Equals(1) ? true : false;
-        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_SUNWUKONG).Equals(1) ? true : false;
-        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_SAIN).Equals(1) ? true : false;
-        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_YINGYANG).Equals(1) ? true : false;
-        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_IZANAGI).Equals(1) ? true : false;
+        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_IZANAMI).Equals(HAVE) ? true : false;
+        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_SUNWUKONG).Equals(HAVE) ? true : false;
+        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_SAIN).Equals(HAVE) ? true : false;
+        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_YINGYANG).Equals(HAVE) ? true : false;
+        result |= PrefManager.instance.getIntValue("sword" + INDEX_SWORD_IZANAGI).Equals(HAVE) ? true : false;
 
         return result;
     }

@@ -19,10 +19,9 @@ public class GachaItem : Item {
         Vector3 worldPos = gachaIcon.worldPos.getWorldPosition();
 
         moveAnim.worldSpace = true;
-        Transform childSprite = thisTrans.GetChild(0).transform;
-        moveAnim.from = childSprite.transform.position;
-        childSprite.transform.rotation = Quaternion.Euler(0, 0, 0);
-        worldPos = new Vector3(worldPos.x, worldPos.y, worldPos.z);
+        Transform childSprite = thisTrans.GetChild(0);
+        moveAnim.from = childSprite.position;
+        childSprite.rotation = Quaternion.identity;
         moveAnim.to = worldPos;
 
         moveAnim.ResetToBeginning();

@@ -33,31 +33,31 @@ public class GachaResult : MonoBehaviour {
         float[] probositions = new float[4];
         switch (getHavingNumberOfThreeLegend()) {
             case 0:
-                probositions[0] = 3;
-                probositions[1] = 4.5f;
-                probositions[2] = 32.5f;
-                probositions[3] = 60;
+                probositions[SUPER_LEGEND] = 3;
+                probositions[LEGEND] = 4.5f;
+                probositions[UNIQUE] = 32.5f;
+                probositions[NORMAL] = 60;
                 break;
 
             case 1:
-                probositions[0] = 0.5f;
-                probositions[1] = 4.5f;
-                probositions[2] = 35;
-                probositions[3] = 60;
+                probositions[SUPER_LEGEND] = 0.5f;
+                probositions[LEGEND] = 4.5f;
+                probositions[UNIQUE] = 35;
+                probositions[NORMAL] = 60;
                 break;
 
             case 2:
-                probositions[0] = 0.1f;
-                probositions[1] = 4.9f;
-                probositions[2] = 35;
-                probositions[3] = 60;
+                probositions[SUPER_LEGEND] = 0.1f;
+                probositions[LEGEND] = 4.9f;
+                probositions[UNIQUE] = 35;
+                probositions[NORMAL] = 60;
                 break;
 
             default:
-                probositions[0] = 0.1f;
-                probositions[1] = 4.9f;
-                probositions[2] = 35;
-                probositions[3] = 60;
+                probositions[SUPER_LEGEND] = 0.1f;
+                probositions[LEGEND] = 4.9f;
+                probositions[UNIQUE] = 35;
+                probositions[NORMAL] = 60;
                 break;
         }
         int index = TanUtil.indexOfGacha(probositions);

@@ -47,7 +47,7 @@ public class LevelUpInAppPackage : InAppPackageConsumablePurchaserWithEvent {
 			showLoading ();
 			IapManager.Instance.buy (index, new EventDelegate (onReward), true);
 			didClick = true;
-			Invoke ("setClickable", 2.0f);
+			Invoke ("setClickable", PREVENT_MULTIPLE_CLICK_SEC);
 		}
 	}
 }

@@ -43,9 +43,9 @@ public class PatternGenerator : MonoBehaviour {
 
 	void setGroupKindProb(){
 		genKindProb = new float[3];
-		genKindProb [0] = easyProb;
-		genKindProb [1] = normalProb;
-		genKindProb [2] = hardProb;
+		genKindProb [INDEX_EASY_PATTERN_GROUP] = easyProb;
+		genKindProb [INDEX_NORMAL_PATTERN_GROUP] = normalProb;
+		genKindProb [INDEX_HARD_PATTERN_GROUP] = hardProb;
 	}
 
 	public void warnigShuriken(Vector3 position, long turn){

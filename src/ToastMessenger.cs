@@ -25,13 +25,13 @@ public class ToastMessenger : MonoBehaviour {
 	public void toast()
 	{
 		GameObject text;
-		messagePool.TryGetNextObject (new Vector3(0f, 0f, 0f), Quaternion.identity, out text);
+		messagePool.TryGetNextObject (Vector3.zero, Quaternion.identity, out text);
 	}
 
 	public void toast(string message, string soundEffectName = " ")  
 	{
 		GameObject text;
-		if (!messagePool.TryGetNextObject (new Vector3(0f, 0f, 0f), Quaternion.identity, out text))
+		if (!messagePool.TryGetNextObject (Vector3.zero, Quaternion.identity, out text))
 			return;
 		text.transform.localScale = Vector3.one;
 		text.GetComponent<UILabel>().text = message;

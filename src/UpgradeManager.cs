@@ -17,13 +17,11 @@ public class UpgradeManager : MonoBehaviour {
 
 
 	public static int getHealth(int level){
-		int currHealth = level;
-		return currHealth;
+		return level;
 	}
 
 	public static int getAttack(int level){
-		int currAttack = level;
-		return currAttack;
+		return level;
 	}
 
 	/// <summary>

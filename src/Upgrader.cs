@@ -6,7 +6,7 @@ public abstract class Upgrader : MonoBehaviour {
 	private readonly string coinPrefName = "coin";
 	public string prefName;
 	private int level;
-	public int maxLevel = 2147483647;
+	public int maxLevel = int.MaxValue;
 	public int firstLevelPrice;
 	private long havingCoin;
 
