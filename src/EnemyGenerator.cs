@@ -26,9 +26,9 @@ public class EnemyGenerator : MonoBehaviour {
         EnemyPlacer.Stage stage = EnemyPlacer.instance.place[currStage - 1];
         StageResult.numOfEnemy = stage.enemyPlace.Length;
         for (int i = 0; i < StageResult.numOfEnemy; i++) {
-            GameObject enemyPool = poolContainer.getObject(toPoolName(stage.enemyPlace[i].enemy));
-            enemyPool.transform.position = stage.enemyPlace[i].enemyPos;
-            enemyPool.GetComponentInChildren<EnemyBase>().onReset();
+            GameObject enemy = poolContainer.getObject(toPoolName(stage.enemyPlace[i].enemy));
+            enemy.transform.position = stage.enemyPlace[i].enemyPos;
+            enemy.GetComponentInChildren<EnemyBase>().onReset();
         }
     }
 
@@ -67,9 +67,9 @@ public class EnemyGenerator : MonoBehaviour {
         StageResult.numOfEnemy += stage.bossPlace.Length;
 
         for (int i = 0; i < stage.bossPlace.Length; i++) {
-            GameObject enemyPool = poolContainer.getObject(toPoolName(stage.bossPlace[i].boss));
-            enemyPool.transform.position = stage.bossPlace[i].bossPos;
-            enemyPool.GetComponentInChildren<EnemyBase>().onReset();
+            GameObject enemy = poolContainer.getObject(toPoolName(stage.bossPlace[i].boss));
+            enemy.transform.position = stage.bossPlace[i].bossPos;
+            enemy.GetComponentInChildren<EnemyBase>().onReset();
         }
     }
 

@@ -196,9 +196,9 @@ public class RestoreVelvovan2 : MonoBehaviour {
 	}
 
 	private void updateUI(){
-		GameObject initializer = GameObject.FindWithTag("UIEventSender");
-		if (initializer != null) {
-			EventSender sender = initializer.GetComponent<EventSender>();
+		GameObject senderObject = GameObject.FindWithTag("UIEventSender");
+		if (senderObject != null) {
+			EventSender sender = senderObject.GetComponent<EventSender>();
 			if (sender != null) {
 				sender.sendEvent ();
 			}

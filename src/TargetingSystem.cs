@@ -32,8 +32,8 @@ public class TargetingSystem : MonoBehaviour
 
 	void Awake()
 	{
-		int range = PrefManager.instance.getIntValue("dragRangeLevel");
-		swipeValue = LevelDesign.getDragRange(range);
+		int rangeLevel = PrefManager.instance.getIntValue("dragRangeLevel");
+		swipeValue = LevelDesign.getDragRange(rangeLevel);
 
 		playerTrans = player.transform;
 		guidePlayerTrans = guidePlayer.transform;
@@ -192,8 +192,8 @@ public class TargetingSystem : MonoBehaviour
 	public bool isNearDrawingFromBoundary()
 	{
 		float distFromPlayer = Vector2.Distance(playerTrans.position, drawTo);
-		float magicNumber = 0.02f;
-		if (distFromPlayer < magicNumber)
+		float nearDistance = 0.02f;
+		if (distFromPlayer < nearDistance)
 			return true;
 		return false;
 	}

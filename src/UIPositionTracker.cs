@@ -30,8 +30,8 @@ public class UIPositionTracker : MonoBehaviour
 
 	public void trackAndApplyPosition()
 	{
-		Vector3 viewportPoint = UICamera.WorldToScreenPoint(targetUI.position);
-		Vector3 worldPoint = mainCamera.ScreenToWorldPoint(viewportPoint);
+		Vector3 screenPoint = UICamera.WorldToScreenPoint(targetUI.position);
+		Vector3 worldPoint = mainCamera.ScreenToWorldPoint(screenPoint);
 
 		thisTrans.position = new Vector3 (
 			worldPoint.x + interpolation.x,

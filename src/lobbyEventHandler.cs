@@ -5,7 +5,7 @@ public class lobbyEventHandler : MonoBehaviour {
 
 	public DialogManager rateDialog;
 	public SceneAnimationManager sceneAnim;
-	private bool preventCheetahStartOnce = true;
+	private bool canGoInGame = true;
 
 	void Start () {
 		SoundManager.instance.playBgm ();
@@ -26,8 +26,8 @@ public class lobbyEventHandler : MonoBehaviour {
 	}
 
 	public void goInGameScene(){
-		if (preventCheetahStartOnce) {
-			preventCheetahStartOnce = false;
+		if (canGoInGame) {
+			canGoInGame = false;
 			if(sceneAnim != null){
 				sceneAnim.fadeOutScene ();
 			}
