@@ -99,7 +99,7 @@ public static partial class Scenes
 		player.layer = playerLayer;
 		Samurai samurai = Add<Samurai>(player);
 		samurai.turnManager = turns;
-		Move move = Add<Move>(player);
+		Add<Move>(player);
 		Add<Rigidbody2D>(player);
 		Add<BoxCollider2D>(player).size = new Vector2(1, 1);
 

@@ -72,9 +72,7 @@ namespace UnityEngine
 			}
 			if (type.IsValueType)
 			{
-				object boxed = value;
-				CopyFields(value, boxed, map);
-				copy = boxed;
+				CopyFields(value, value, map);
 				return true;
 			}
 			if (type.IsArray)
